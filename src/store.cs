@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -258,8 +259,7 @@ public class Store : MonoBehaviour
     }
     public void Back()
     {
-        // The SceneType.MainMenu name must match a scene in the build.
-        SceneManager.LoadScene(SceneType.MainMenu.ToString());
+        SceneManager.LoadScene("Main");
 
     }
 
