@@ -446,11 +446,11 @@ public class Gameplay : MonoBehaviour
         while (time > 0)
         {
             time--;
-            if (time % 60 == 0)
+            if (time % 60 == 59)
             {
                 minute--;
             }
-            if (time > 60)
+            if (time >= 60)
             {
                 if (time - (time / 60 * 60) > 9)
                 {

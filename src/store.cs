@@ -72,11 +72,11 @@ public class Store : MonoBehaviour
     }
     /// <summary>
     /// Called every frame. It shows only the selected bus and its panel, and reads the balance
-    /// under "TotalCoins".
+    /// under "TotalCoin".
     /// </summary>
     public void Function()
     {
-        cash = PlayerPrefs.GetInt("TotalCoins");
+        cash = PlayerPrefs.GetInt("TotalCoin");
         cashtxt.text = "" + cash;
 
 
@@ -183,8 +183,8 @@ public class Store : MonoBehaviour
     }
 
     /// <summary>
-    /// Prices are 1000, 2000 and 3000, and the balance must exceed the price: exactly 1000 is
-    /// refused, while 1500 buys bus 2 and leaves 500. Bus 1 cannot be bought.
+    /// Prices are 1000, 2000 and 3000, and the balance must reach the price: exactly 1000 buys
+    /// bus 2 and leaves 0, while 1500 leaves 500. Bus 1 cannot be bought.
     /// </summary>
     public void Buy()
     {
@@ -192,12 +192,12 @@ public class Store : MonoBehaviour
         if (counter == 2)
         {
 
-            temp = PlayerPrefs.GetInt("TotalCoins");
-            if (temp > 1000)
+            temp = PlayerPrefs.GetInt("TotalCoin");
+            if (temp >= 1000)
             {
 
                 temp = temp - 1000;
-                PlayerPrefs.SetInt("TotalCoins", temp);
+                PlayerPrefs.SetInt("TotalCoin", temp);
                 PlayerPrefs.SetInt("B2", 1);
                 StartCoroutine(PurcchaseSuccess());
             }
@@ -209,12 +209,12 @@ public class Store : MonoBehaviour
         if (counter == 3)
         {
 
-            temp = PlayerPrefs.GetInt("TotalCoins");
-            if (temp > 2000)
+            temp = PlayerPrefs.GetInt("TotalCoin");
+            if (temp >= 2000)
             {
 
                 temp = temp - 2000;
-                PlayerPrefs.SetInt("TotalCoins", temp);
+                PlayerPrefs.SetInt("TotalCoin", temp);
                 PlayerPrefs.SetInt("B3", 1);
                 StartCoroutine(PurcchaseSuccess());
             }
@@ -226,12 +226,12 @@ public class Store : MonoBehaviour
         if (counter == 4)
         {
 
-            temp = PlayerPrefs.GetInt("TotalCoins");
-            if (temp > 3000)
+            temp = PlayerPrefs.GetInt("TotalCoin");
+            if (temp >= 3000)
             {
 
                 temp = temp - 3000;
-                PlayerPrefs.SetInt("TotalCoins", temp);
+                PlayerPrefs.SetInt("TotalCoin", temp);
                 PlayerPrefs.SetInt("B4", 1);
                 StartCoroutine(PurcchaseSuccess());
             }
