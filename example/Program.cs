@@ -112,7 +112,7 @@ public static class Example
         GameObject trigger = GameObject.Find(name);
         GameObject bus = GameObject.FindGameObjectWithTag("Player");
         if (trigger == null || bus == null)
-            output.WriteLine("no active " + name + " and bus in this scene");
+            output.WriteLine(name + " is missing or inactive, or the scene has no bus");
         else
             trigger.SendMessage(message, bus.GetComponent<Collider>());
     }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Utility;
@@ -307,7 +306,11 @@ public class GameplayTests : GameTest
         Do("wait 1");
         Assert.False(smoke || puff);
     }
+}
 
+/// <summary>The library class, which needs no scene.</summary>
+public class LibraryTests
+{
     [Fact]
     public void MultiKeyDictionaryAddsOnReadAndAnswersBothKeys()
     {
