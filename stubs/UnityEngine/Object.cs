@@ -20,18 +20,12 @@ namespace UnityEngine
 
         public static void DestroyObject(Object obj)
         {
-            GameObject gameObject = obj as GameObject;
-            if (gameObject != null)
-                gameObject.Destroy();
-            else
-                obj.destroyed = true;
+            ((GameObject)obj).Destroy();
         }
 
         public static void DontDestroyOnLoad(Object target)
         {
-            Component component = target as Component;
-            GameObject gameObject = component != null ? component.gameObject : (GameObject)target;
-            gameObject.keep = true;
+            ((GameObject)target).keep = true;
         }
     }
 
