@@ -25,12 +25,12 @@ public class AutoTypeText : MonoBehaviour
 
     public void OnDisable()
     {
-        GetComponent<Text>().text = string.Empty;
+        GetComponent<Text>().text = word;
     }
 
     IEnumerator TypeText()
     {
-        if (music = true)
+        if (music)
         {
             foreach (char letter in word.ToCharArray())
             {

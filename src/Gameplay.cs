@@ -368,7 +368,8 @@ public class Gameplay : MonoBehaviour
         ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
         rcc_canvas.SetActive(true);
         PausePanel.SetActive(false);
-        AdsManager.Instance.HideAdmobSmallBannerAtTopRight();
+        if (AdsManager.Instance)
+            AdsManager.Instance.HideAdmobSmallBannerAtTopRight();
     }
 
     public void Next()
@@ -379,14 +380,16 @@ public class Gameplay : MonoBehaviour
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         }
-        AdsManager.Instance.HideAdmobSmallBannerAtTopRight();
+        if (AdsManager.Instance)
+            AdsManager.Instance.HideAdmobSmallBannerAtTopRight();
     }
 
     public void Restar()
     {
         ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
-        AdsManager.Instance.HideAdmobSmallBannerAtTopRight();
+        if (AdsManager.Instance)
+            AdsManager.Instance.HideAdmobSmallBannerAtTopRight();
     }
 
     public void Home()

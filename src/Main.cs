@@ -102,7 +102,8 @@ public class Main : MonoBehaviour
         exit_panel.SetActive(true);
         main_panel.SetActive(false);
 
-        AdsManager.Instance.ShowLevelPauseCompleteQuitAds(AdsTypeAndDefaultSetting.Quit);
+        if (AdsManager.Instance)
+            AdsManager.Instance.ShowLevelPauseCompleteQuitAds(AdsTypeAndDefaultSetting.Quit);
     }
     public void No()
     {

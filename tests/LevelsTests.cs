@@ -26,6 +26,8 @@ public class LevelsTests : GameTest
         Do("wait 1");
         Assert.True(Text("text1").Length > typed.Length);
         Assert.StartsWith(Text("text1"), "Level 1: pick up the riders");
+        Do("set text1 off", "set text1 on", "wait 2");
+        Assert.StartsWith("Level 1", Text("text1"));
         Do("click Levels.Ok");
         Assert.True(Shown("loading"));
         Assert.False(Shown("instruction"));
