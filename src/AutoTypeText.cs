@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine;
-using System.Collections;
 
 public class AutoTypeText : MonoBehaviour
 {
@@ -36,7 +34,7 @@ public class AutoTypeText : MonoBehaviour
             {
                 GetComponent<Text>().text += letter;
                 // The click sounds only when the "Music" pref is 0 and a clip is assigned.
-                if (PlayerPrefs.GetInt("Music") == 0 && (bool)sound)
+                if (PlayerPrefs.GetInt("Music") == 0 && sound)
                 {
                     GetComponent<AudioSource>().PlayOneShot(sound);
                 }
