@@ -67,7 +67,7 @@ public class Gameplay : MonoBehaviour
 
     public Image lowfuel;
     public AudioClip click;
-    GameObject ausioSource;
+    GameObject audioSource;
 
     public bool c_check = false;
 
@@ -88,7 +88,7 @@ public class Gameplay : MonoBehaviour
         enviorment.SetActive(true);
 
         adBool = true;
-        ausioSource = GameObject.Find("Click");
+        audioSource = GameObject.Find("Click");
         if (PlayerPrefs.GetInt("sound", 1) == 0)
         {
             soundOn.SetActive(false);
@@ -365,7 +365,7 @@ public class Gameplay : MonoBehaviour
     {
         c_check = false;
         Time.timeScale = 1;
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         rcc_canvas.SetActive(true);
         PausePanel.SetActive(false);
         if (AdsManager.Instance)
@@ -374,7 +374,7 @@ public class Gameplay : MonoBehaviour
 
     public void Next()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Levels.Counter++;
         if (Levels.Counter <= 10)
         {
@@ -386,7 +386,7 @@ public class Gameplay : MonoBehaviour
 
     public void Restar()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
         if (AdsManager.Instance)
             AdsManager.Instance.HideAdmobSmallBannerAtTopRight();
@@ -394,7 +394,7 @@ public class Gameplay : MonoBehaviour
 
     public void Home()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene(0);
         if (AdsManager.Instance)
         {
@@ -405,7 +405,7 @@ public class Gameplay : MonoBehaviour
 
     public void rate()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.citybusgame");
     }
 
@@ -579,7 +579,7 @@ public class Gameplay : MonoBehaviour
 
     public void Sound_On()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         soundOn.SetActive(false);
         soundOff.SetActive(true);
         PlayerPrefs.SetInt("sound", 0);
@@ -588,7 +588,7 @@ public class Gameplay : MonoBehaviour
 
     public void Sound_Off()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         soundOn.SetActive(true);
         soundOff.SetActive(false);
         Sound.Play();

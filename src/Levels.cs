@@ -33,7 +33,7 @@ public class Levels : MonoBehaviour
 
     public AudioSource Sound;
     public AudioClip click;
-    GameObject ausioSource;
+    GameObject audioSource;
 
     private static Levels instance;
 
@@ -48,7 +48,7 @@ public class Levels : MonoBehaviour
     {
         Time.timeScale = 1;
         instance = this;
-        ausioSource = GameObject.Find("Click");
+        audioSource = GameObject.Find("Click");
         if (PlayerPrefs.GetInt("sound", 1) == 0)
         {
 
@@ -109,7 +109,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl1()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 1;
         instruction.SetActive(true);
         text1.SetActive(true);
@@ -118,7 +118,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl2()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 2;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -126,7 +126,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl3()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 3;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -134,7 +134,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl4()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 4;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -142,7 +142,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl5()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 5;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -150,7 +150,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl6()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 6;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -158,7 +158,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl7()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 7;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -166,7 +166,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl8()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 8;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -174,7 +174,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl9()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 9;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -182,7 +182,7 @@ public class Levels : MonoBehaviour
 
     public void Lvl10()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Counter = 10;
         loading.SetActive(true);
         StartCoroutine(Wait());
@@ -203,7 +203,7 @@ public class Levels : MonoBehaviour
 
     public void Back()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("Main");
         if (AdsManager.Instance)
         {

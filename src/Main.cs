@@ -24,7 +24,7 @@ public class Main : MonoBehaviour
     public static int count;
     public AudioSource Sound;
     public AudioClip click;
-    private GameObject ausioSource;
+    private GameObject audioSource;
     public Text coin;
 	private static Main instance;
     
@@ -46,7 +46,7 @@ public class Main : MonoBehaviour
         // the menu frozen.
         Time.timeScale = 1;
         instance = this;
-        ausioSource = GameObject.Find("Click");
+        audioSource = GameObject.Find("Click");
         // The sound setting defaults to 1 (on) when it was never saved. Only 0 and 1 are handled;
         // any other stored value leaves the icons as placed in the scene.
         if (PlayerPrefs.GetInt("sound", 1) == 0)
@@ -83,22 +83,22 @@ public class Main : MonoBehaviour
     {
         // Every handler plays the click through the object named "Click" found in Start, so the
         // scene needs such an object with an AudioSource.
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         SceneManager.LoadScene("Levels");
     }
     public void Rate()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.citybus");
     }
     public void More()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.OpenURL("https://play.google.com/store/apps/developer?id=ExampleStudio");
     }
     public void Exit()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         exit_panel.SetActive(true);
         main_panel.SetActive(false);
 
@@ -107,32 +107,32 @@ public class Main : MonoBehaviour
     }
     public void No()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         exit_panel.SetActive(false);
         main_panel.SetActive(true);
     }
     public void Yes()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Application.Quit();
     }
     public void Setting()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         setting_panel.SetActive(true);
         main_panel.SetActive(false);
 
     }
     public void Store()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Store_panel.SetActive (true);
 		main_panel.SetActive (false);
 
     }
     public void Reward()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         if (AdsManager.Instance)
         {
             AdsManager.Instance.Vunglerewarded();
@@ -140,7 +140,7 @@ public class Main : MonoBehaviour
     }
     public void Info()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         
 	}
 	/// <summary>
@@ -149,7 +149,7 @@ public class Main : MonoBehaviour
 	/// </summary>
 	public void Stering()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         img_stering.SetActive(true);
         img_button.SetActive(false);
         img_tilt.SetActive(false);
@@ -157,7 +157,7 @@ public class Main : MonoBehaviour
 	}
    public void Button()
    {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         img_button.SetActive(true);
         img_tilt.SetActive(false);
         img_stering.SetActive(false);
@@ -165,7 +165,7 @@ public class Main : MonoBehaviour
    }
    public void Tilt()
    {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         img_button.SetActive(false);
         img_tilt.SetActive(true);
         img_stering.SetActive(false);
@@ -173,7 +173,7 @@ public class Main : MonoBehaviour
    }
 	public void Back_Setting_Main()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         setting_panel.SetActive (false);
 		main_panel.SetActive (true);
 
@@ -182,7 +182,7 @@ public class Main : MonoBehaviour
     }
 	public void Back_Store_Main()
 	{
-		ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+		audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         Store_panel.SetActive (false);
 		main_panel.SetActive (true);
 
@@ -195,7 +195,7 @@ public class Main : MonoBehaviour
     /// </summary>
     public void Sound_On()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         soundOn.SetActive(false);
         soundOff.SetActive(true);
         PlayerPrefs.SetInt("sound", 0);
@@ -206,7 +206,7 @@ public class Main : MonoBehaviour
     /// </summary>
     public void Sound_Off()
     {
-        ausioSource.GetComponent<AudioSource>().PlayOneShot(click);
+        audioSource.GetComponent<AudioSource>().PlayOneShot(click);
         soundOn.SetActive(true);
         soundOff.SetActive(false);
         Sound.Play();
