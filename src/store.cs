@@ -199,11 +199,11 @@ public class Store : MonoBehaviour
                 temp = temp - 1000;
                 PlayerPrefs.SetInt("TotalCoin", temp);
                 PlayerPrefs.SetInt("B2", 1);
-                StartCoroutine(PurcchaseSuccess());
+                StartCoroutine(PurchaseSuccess());
             }
             else
             {
-                StartCoroutine(PurcchaseFailed());
+                StartCoroutine(PurchaseFailed());
             }
         }
         if (counter == 3)
@@ -216,11 +216,11 @@ public class Store : MonoBehaviour
                 temp = temp - 2000;
                 PlayerPrefs.SetInt("TotalCoin", temp);
                 PlayerPrefs.SetInt("B3", 1);
-                StartCoroutine(PurcchaseSuccess());
+                StartCoroutine(PurchaseSuccess());
             }
             else
             {
-                StartCoroutine(PurcchaseFailed());
+                StartCoroutine(PurchaseFailed());
             }
         }
         if (counter == 4)
@@ -233,11 +233,11 @@ public class Store : MonoBehaviour
                 temp = temp - 3000;
                 PlayerPrefs.SetInt("TotalCoin", temp);
                 PlayerPrefs.SetInt("B4", 1);
-                StartCoroutine(PurcchaseSuccess());
+                StartCoroutine(PurchaseSuccess());
             }
             else
             {
-                StartCoroutine(PurcchaseFailed());
+                StartCoroutine(PurchaseFailed());
             }
         }
 
@@ -245,13 +245,13 @@ public class Store : MonoBehaviour
     /// <summary>
     /// The panel stays up for 2 seconds.
     /// </summary>
-    IEnumerator PurcchaseSuccess()
+    IEnumerator PurchaseSuccess()
     {
         purchsepanel.SetActive(true);
         yield return new WaitForSeconds(2.0f);
         purchsepanel.SetActive(false);
     }
-    IEnumerator PurcchaseFailed()
+    IEnumerator PurchaseFailed()
     {
         failpanel.SetActive(true);
         yield return new WaitForSeconds(2.0f);
