@@ -46,7 +46,7 @@ public class TrafficLightGroup : MonoBehaviour
                 {
                     int totalCoin = PlayerPrefs.GetInt("TotalCoin");
                     totalCoin -= 30;
-                    StartCoroutine(DetectCoin());
+                    StartCoroutine(ShowWarning());
                     PlayerPrefs.SetInt("TotalCoin", totalCoin);
                     TrafficLight.count = false;
                 }
@@ -65,7 +65,7 @@ public class TrafficLightGroup : MonoBehaviour
                 {
                     int totalCoin = PlayerPrefs.GetInt("TotalCoin");
                     totalCoin -= 30;
-                    StartCoroutine(DetectCoin());
+                    StartCoroutine(ShowWarning());
                     PlayerPrefs.SetInt("TotalCoin", totalCoin);
                     TrafficLight1.count = false;
                 }
@@ -83,7 +83,7 @@ public class TrafficLightGroup : MonoBehaviour
                 {
                     int totalCoin = PlayerPrefs.GetInt("TotalCoin");
                     totalCoin -= 30;
-                    StartCoroutine(DetectCoin());
+                    StartCoroutine(ShowWarning());
                     PlayerPrefs.SetInt("TotalCoin", totalCoin);
                     TrafficLight2.count = false;
                 }
@@ -101,7 +101,7 @@ public class TrafficLightGroup : MonoBehaviour
                 {
                     int totalCoin = PlayerPrefs.GetInt("TotalCoin");
                     totalCoin -= 30;
-                    StartCoroutine(DetectCoin());
+                    StartCoroutine(ShowWarning());
                     PlayerPrefs.SetInt("TotalCoin", totalCoin);
                     TrafficLight3.count = false;
                 }
@@ -130,7 +130,7 @@ public class TrafficLightGroup : MonoBehaviour
         pic.SetActive(false);
     }
 
-    IEnumerator DetectCoin()
+    IEnumerator ShowWarning()
     {
         text.SetActive(true);
         yield return new WaitForSeconds(2);
