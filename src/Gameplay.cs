@@ -56,7 +56,7 @@ public class Gameplay : MonoBehaviour
     public GameObject nextButton;
 
     int timer;
-    int com = 0;
+    int camIndex = 0;
 
     public Text TimeDisplay;
     public Text coin;
@@ -490,33 +490,33 @@ public class Gameplay : MonoBehaviour
 
     public void Camera()
     {
-        if (com == 0)
+        if (camIndex == 0)
         {
             cam_car.SetActive(true);
             cam_car1.SetActive(false);
             cam_car2.SetActive(false);
-            com = 1;
+            camIndex = 1;
         }
-        else if (com == 1)
+        else if (camIndex == 1)
         {
             cam_car.SetActive(false);
             cam_car1.SetActive(true);
             cam_car2.SetActive(false);
-            com = 2;
+            camIndex = 2;
         }
-        else if (com == 2)
+        else if (camIndex == 2)
         {
             cam_car.SetActive(false);
             cam_car1.SetActive(false);
             cam_car2.SetActive(true);
-            com = 3;
+            camIndex = 3;
         }
-        else if (com == 3)
+        else if (camIndex == 3)
         {
             cam_car.SetActive(false);
             cam_car1.SetActive(false);
             cam_car2.SetActive(false);
-            com = 0;
+            camIndex = 0;
         }
     }
 
